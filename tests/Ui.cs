@@ -32,7 +32,7 @@ namespace ShowMyFavoritePictures.Tests
             {
                 var forms = Application.OpenForms.Cast<Form>().ToList();
                 var form = forms.OfType<ShowMyFavoritePicturesForm>().FirstOrDefault();
-                if (form == null || forms.Any(f => f.Modal))
+                if (form == null || forms.Any(f => f.Modal && f.Visible))
                 {
                     return;
                 }
@@ -71,7 +71,7 @@ namespace ShowMyFavoritePictures.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (form == null)
                 {
                     return;
