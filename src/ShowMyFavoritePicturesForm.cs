@@ -609,8 +609,9 @@ namespace ShowMyFavoritePictures
 		{
 			try
 			{
-				// Once the index passes the last row, this tick only resets it to 0. With 3
-				// pictures the ticks show 0, 1, 2, then nothing changes, then 0 again.
+				// Once the index passes the last row, it goes back to 0 in the same tick, so
+				// with 3 pictures the ticks show 0, 1, 2, 0, 1, 2.
+				if (m_ShowIndex >= m_PictureTable.Rows.Count) m_ShowIndex = 0;
 				if (m_ShowIndex < m_PictureTable.Rows.Count)
 				{
 					var bitmap = (Bitmap) m_PictureBox.Image;

@@ -27,13 +27,17 @@ namespace ShowMyFavoritePictures.Tests
         {
             var culture = Thread.CurrentThread.CurrentUICulture;
             Exception failure = null;
+            var quiet = false;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 var forms = Application.OpenForms.Cast<Form>().ToList();
                 var form = forms.OfType<ShowMyFavoritePicturesForm>().FirstOrDefault();
-                if (form == null || forms.Any(f => f.Modal && f.Visible))
+                // Acts on the second quiet tick in a row: a modal box that was just answered
+                // ends its own loop first, and Load is over.
+                if (form == null || forms.Any(f => f.Modal && f.Visible) || !quiet)
                 {
+                    quiet = form != null && !forms.Any(f => f.Modal && f.Visible);
                     return;
                 }
                 timer.Stop();
