@@ -11,12 +11,20 @@ namespace ShowMyFavoritePictures.Tests
 {
     public class SlideshowTests
     {
+        /// <summary>
+        /// Three pictures told apart by their widths: 11, 12 and 13.
+        /// </summary>
+        private static string[] ThreePictures()
+        {
+            var folder = Ui.Folder();
+            return new[] { Ui.Picture(folder, "a.png", 11, 4), Ui.Picture(folder, "b.png", 12, 4), Ui.Picture(folder, "c.png", 13, 4) };
+        }
+
         [Fact]
         public void PlayShowsEachPictureInTurnAndStopHalts()
         {
             Ui.ClearSettings();
-            var folder = Ui.Folder();
-            var files = new[] { Ui.Picture(folder, "a.png", 11, 4), Ui.Picture(folder, "b.png", 12, 4), Ui.Picture(folder, "c.png", 13, 4) };
+            var files = ThreePictures();
             Ui.RunMain(form =>
             {
                 Ui.SetPictures(form, "", 1, 0, files);
@@ -40,8 +48,7 @@ namespace ShowMyFavoritePictures.Tests
         public void RandomPlayShowsAPictureOnEveryTick()
         {
             Ui.ClearSettings();
-            var folder = Ui.Folder();
-            var files = new[] { Ui.Picture(folder, "a.png", 11, 4), Ui.Picture(folder, "b.png", 12, 4), Ui.Picture(folder, "c.png", 13, 4) };
+            var files = ThreePictures();
             Ui.RunMain(form =>
             {
                 Ui.SetPictures(form, "", 1, 1, files);
