@@ -646,6 +646,10 @@ namespace ShowMyFavoritePictures
 				// The increment was not reached, so m_ShowIndex still points at the row that
 				// failed to load.
 				var row = m_PictureTable.Rows[m_ShowIndex];
+				// The timer waits while the question is open, so no further tick asks about the
+				// same row.
+				var running = m_Timer.Enabled;
+				m_Timer.Stop();
 				if (MessageBox.Show((string) row[m_FileNameDataColumn] +
 				                    ShowMyFavoritePictures.Properties.Resources.ErrorPlay + ex.Message, ShowMyFavoritePictures.Properties.Resources.Error, 
 				                    MessageBoxButtons.YesNo,
@@ -659,6 +663,12 @@ namespace ShowMyFavoritePictures
 						m_DataSet.WriteXml(m_XmlFile);
 					}
 				}
+				else
+				{
+					// A kept row is passed over, so the next tick shows the next picture.
+					m_ShowIndex++;
+				}
+				m_Timer.Enabled = running;
 			}
 		}
 

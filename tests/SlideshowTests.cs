@@ -123,8 +123,20 @@ namespace ShowMyFavoritePictures.Tests
                 Assert.StartsWith(broken + Properties.Resources.ErrorPlay, said());
                 Assert.Equal(2, table.Rows.Count);
 
-                Ui.AnswerMessageBox(DialogResult.Yes);
+                // The kept picture is passed over, and the timer waits while the question is open.
+                var timer = Ui.Field<Timer>(form, "m_Timer");
+                bool? timerWhileAsked = null;
+                Ui.OnModal(box =>
+                {
+                    timerWhileAsked = timer.Enabled;
+                    box.DialogResult = DialogResult.Yes;
+                });
                 Ui.Tick(form);
+                Assert.Null(timerWhileAsked);
+                Assert.Equal(11, Ui.Shown(form).Width);
+                Ui.Tick(form);
+                Assert.False(timerWhileAsked);
+                Assert.True(timer.Enabled);
                 Assert.Equal(1, table.Rows.Count);
                 Assert.DoesNotContain("broken.png", File.ReadAllText(xml));
             }, "en");
