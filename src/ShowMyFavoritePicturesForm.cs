@@ -503,6 +503,7 @@ namespace ShowMyFavoritePictures
 				m_ShowIndex = 0;
 				m_iSRandom = frm.RandomPlay;
 			}
+			frm.Dispose();
 		}
 
 		/// <summary>

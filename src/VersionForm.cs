@@ -53,6 +53,7 @@ namespace ShowMyFavoritePictures
             var oimage = (Bitmap) m_PictureBox.Image;
             var image = GetResizeImage(oimage, m_PictureBox.Width, m_PictureBox.Height);
             m_PictureBox.Image = image;
+            oimage.Dispose();
         }
 
         /// <summary>
@@ -107,6 +108,10 @@ namespace ShowMyFavoritePictures
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && m_PictureBox.Image != null)
+            {
+                m_PictureBox.Image.Dispose();
             }
             base.Dispose(disposing);
         }
