@@ -16,18 +16,18 @@ namespace ShowMyFavoritePictures {
             Application.SetCompatibleTextRenderingDefault(false);
 
             if (args.Length > 0) {
-                SetLangue(args[0]);
+                SetLanguage(args[0]);
             }
 
             //start application
             Application.Run(new ShowMyFavoritePicturesForm());
         }
 
-        private static void SetLangue(String args) {
+        private static void SetLanguage(String language) {
             var cultureInfo = CultureInfo.CurrentCulture;
 
-            if (args == "en" || args == "zh" || args == "ja-JP" || args == "ja") {
-                cultureInfo = CultureInfo.GetCultureInfo(args);
+            if (language == "en" || language == "zh" || language == "ja-JP" || language == "ja") {
+                cultureInfo = CultureInfo.GetCultureInfo(language);
                 Thread.CurrentThread.CurrentUICulture = cultureInfo;
             }
 

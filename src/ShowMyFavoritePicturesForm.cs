@@ -15,9 +15,9 @@ namespace ShowMyFavoritePictures
 		#region Fields (7)
 
 		/// <summary>
-		/// Registry Local Machine Key
+		/// Registry Software Key
 		/// </summary>
-		public const string REGISTRY_LOCAL_MACHINE_KEY = "Software";
+		public const string REGISTRY_SOFTWARE_KEY = "Software";
 		/// <summary>
 		/// Registry Sub Key
 		/// </summary>
@@ -27,17 +27,17 @@ namespace ShowMyFavoritePictures
 		/// </summary>
 		public const string REGISTRY_SUB_XMLFILE_KEY = "SetingXML";
 		/// <summary>
-		/// Timer Intreval Registry Sub Key
+		/// Timer Interval Registry Sub Key
 		/// </summary>
-		public const string REGISTRY_SUB_TIMER_INTREVAL_KEY = "Interval";
+		public const string REGISTRY_SUB_TIMER_INTERVAL_KEY = "Interval";
 		/// <summary>
 		/// Random Play Registry Sub Key
 		/// </summary>
 		public const string REGISTRY_SUB_RANDOM_PLAY_KEY = "RanDomPlay";
 		/// <summary>
-		/// m_iSRandom
+		/// Random Play: 1 random, 0 in order
 		/// </summary>
-		private int m_iSRandom;
+		private int m_RandomPlay;
 		/// <summary>
 		/// Random Number Maker
 		/// </summary>
@@ -52,7 +52,7 @@ namespace ShowMyFavoritePictures
 		private string m_XmlFile = string.Empty;
 
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.MenuStrip m_MmenuStrip;
+		private System.Windows.Forms.MenuStrip m_MenuStrip;
 		private System.Windows.Forms.ToolStripMenuItem settingToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem setShowPicturesToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
@@ -63,7 +63,7 @@ namespace ShowMyFavoritePictures
 		private System.Data.DataSet m_DataSet;
 		private System.Data.DataTable m_PictureTable;
 		private System.Data.DataColumn m_FileNameDataColumn;
-		private System.Data.DataColumn m_ReMarkDataColumn;
+		private System.Data.DataColumn m_RemarkDataColumn;
 		private System.Windows.Forms.Timer m_Timer;
 		private System.Windows.Forms.ToolStripMenuItem m_PlayToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem m_PlayToolStripMenuItem1;
@@ -209,23 +209,23 @@ namespace ShowMyFavoritePictures
 			{
 				FormBorderStyle = FormBorderStyle.Sizable;
 				WindowState = FormWindowState.Normal;
-				this.m_MmenuStrip.Visible = true;
+				this.m_MenuStrip.Visible = true;
 			}
 		}
 
 
 
 		/// <summary>
-		/// Get Command History to Registry
+		/// Get Command History from Registry
 		/// </summary>
-		private void GetCommandHisToRegistry()
+		private void GetCommandHistoryFromRegistry()
 		{
 			// Reads HKCU\Software\<ProductName>\Apl_Setting. If any level is missing, the fields
 			// keep their defaults. The int casts throw if a value has another registry type, and
 			// the Load handler catches that.
 			var software =
 				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
-					REGISTRY_LOCAL_MACHINE_KEY);
+					REGISTRY_SOFTWARE_KEY);
 			if (software == null)
 			{
 				return;
@@ -244,11 +244,11 @@ namespace ShowMyFavoritePictures
 				return;
 			}
 			m_XmlFile = (string)key.GetValue(REGISTRY_SUB_XMLFILE_KEY,string.Empty);
-			m_iSRandom =
+			m_RandomPlay =
 				(int) key.GetValue(REGISTRY_SUB_RANDOM_PLAY_KEY,0);
 			// The interval is stored in milliseconds, the same unit as Timer.Interval.
 			m_Timer.Interval =
-				(int) key.GetValue(REGISTRY_SUB_TIMER_INTREVAL_KEY,
+				(int) key.GetValue(REGISTRY_SUB_TIMER_INTERVAL_KEY,
 				                   m_Timer.Interval);
 			key.Close();
 			sftApl.Close();
@@ -262,7 +262,7 @@ namespace ShowMyFavoritePictures
 		{
 		    this.components = new System.ComponentModel.Container();
 		    var resources = new System.ComponentModel.ComponentResourceManager(typeof(ShowMyFavoritePicturesForm));
-		    this.m_MmenuStrip = new System.Windows.Forms.MenuStrip();
+		    this.m_MenuStrip = new System.Windows.Forms.MenuStrip();
 		    this.settingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		    this.setShowPicturesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		    this.clearHistoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -277,23 +277,23 @@ namespace ShowMyFavoritePictures
 		    this.m_DataSet = new System.Data.DataSet();
 		    this.m_PictureTable = new System.Data.DataTable();
 		    this.m_FileNameDataColumn = new System.Data.DataColumn();
-		    this.m_ReMarkDataColumn = new System.Data.DataColumn();
+		    this.m_RemarkDataColumn = new System.Data.DataColumn();
 		    this.m_Timer = new System.Windows.Forms.Timer(this.components);
-		    this.m_MmenuStrip.SuspendLayout();
+		    this.m_MenuStrip.SuspendLayout();
 		    this.m_PicturePanel.SuspendLayout();
 		    ((System.ComponentModel.ISupportInitialize)(this.m_PictureBox)).BeginInit();
 		    ((System.ComponentModel.ISupportInitialize)(this.m_DataSet)).BeginInit();
 		    ((System.ComponentModel.ISupportInitialize)(this.m_PictureTable)).BeginInit();
 		    this.SuspendLayout();
 		    // 
-		    // m_MmenuStrip
+		    // m_MenuStrip
 		    // 
-		    this.m_MmenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+		    this.m_MenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 		    this.settingToolStripMenuItem,
 		    this.m_PlayToolStripMenuItem,
 		    this.helpToolStripMenuItem});
-		    resources.ApplyResources(this.m_MmenuStrip, "m_MmenuStrip");
-		    this.m_MmenuStrip.Name = "m_MmenuStrip";
+		    resources.ApplyResources(this.m_MenuStrip, "m_MenuStrip");
+		    this.m_MenuStrip.Name = "m_MenuStrip";
 		    // 
 		    // settingToolStripMenuItem
 		    // 
@@ -379,16 +379,16 @@ namespace ShowMyFavoritePictures
 		    // 
 		    this.m_PictureTable.Columns.AddRange(new System.Data.DataColumn[] {
 		    this.m_FileNameDataColumn,
-		    this.m_ReMarkDataColumn});
+		    this.m_RemarkDataColumn});
 		    this.m_PictureTable.TableName = "m_PictureTable";
 		    // 
 		    // m_FileNameDataColumn
 		    // 
 		    this.m_FileNameDataColumn.ColumnName = "FileName";
 		    // 
-		    // m_ReMarkDataColumn
+		    // m_RemarkDataColumn
 		    // 
-		    this.m_ReMarkDataColumn.ColumnName = "Remark";
+		    this.m_RemarkDataColumn.ColumnName = "Remark";
 		    // 
 		    // m_Timer
 		    // 
@@ -400,14 +400,14 @@ namespace ShowMyFavoritePictures
 		    resources.ApplyResources(this, "$this");
 		    this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 		    this.Controls.Add(this.m_PicturePanel);
-		    this.Controls.Add(this.m_MmenuStrip);
-		    this.MainMenuStrip = this.m_MmenuStrip;
+		    this.Controls.Add(this.m_MenuStrip);
+		    this.MainMenuStrip = this.m_MenuStrip;
 		    this.Name = "ShowMyFavoritePicturesForm";
 		    this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ShowMyFavoritePicturesForm_FormClosing);
 		    this.Load += new System.EventHandler(this.ShowMyFavoritePicturesForm_Load);
 		    this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ShowMyFavoritePicturesForm_MouseMove);
-		    this.m_MmenuStrip.ResumeLayout(false);
-		    this.m_MmenuStrip.PerformLayout();
+		    this.m_MenuStrip.ResumeLayout(false);
+		    this.m_MenuStrip.PerformLayout();
 		    this.m_PicturePanel.ResumeLayout(false);
 		    ((System.ComponentModel.ISupportInitialize)(this.m_PictureBox)).EndInit();
 		    ((System.ComponentModel.ISupportInitialize)(this.m_DataSet)).EndInit();
@@ -420,10 +420,10 @@ namespace ShowMyFavoritePictures
 		/// <summary>
 		/// Save Command History To Registry
 		/// </summary>
-		private void SaveCommandHisToRegistry()
+		private void SaveCommandHistoryToRegistry()
 		{
 			var software =
-				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_LOCAL_MACHINE_KEY,
+				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_SOFTWARE_KEY,
 				                                                true);
 			if (software == null)
 			{
@@ -452,9 +452,9 @@ namespace ShowMyFavoritePictures
 				             Microsoft.Win32.RegistryValueKind.String);
 			}
 			key.SetValue(REGISTRY_SUB_RANDOM_PLAY_KEY,
-			             m_iSRandom,
+			             m_RandomPlay,
 			             Microsoft.Win32.RegistryValueKind.DWord);
-			key.SetValue(REGISTRY_SUB_TIMER_INTREVAL_KEY,
+			key.SetValue(REGISTRY_SUB_TIMER_INTERVAL_KEY,
 			             m_Timer.Interval,
 			             Microsoft.Win32.RegistryValueKind.DWord);
 			key.Close();
@@ -485,7 +485,7 @@ namespace ShowMyFavoritePictures
 			// The timer works in milliseconds and the dialog in whole seconds. 10000 ms shows as
 			// 10, and 2500 ms is cut to 2.
 			frm.TimeInterval = m_Timer.Interval / 1000;
-			frm.RandomPlay = m_iSRandom;
+			frm.RandomPlay = m_RandomPlay;
 			if (frm.ShowDialog() == DialogResult.OK)
 			{
 				// Replaces the whole list with FileName values only, so any Remark is dropped. The
@@ -501,7 +501,7 @@ namespace ShowMyFavoritePictures
 				m_XmlFile = frm.XmlFileName;
 				m_Timer.Interval = frm.TimeInterval * 1000;
 				m_ShowIndex = 0;
-				m_iSRandom = frm.RandomPlay;
+				m_RandomPlay = frm.RandomPlay;
 			}
 			frm.Dispose();
 		}
@@ -533,7 +533,7 @@ namespace ShowMyFavoritePictures
 			}
 			if (m_PictureTable.Rows.Count > 0)
 			{
-				StartSHow();
+				ShowNextPicture();
 				m_Timer.Start();
 				m_PlayToolStripMenuItem.Text =
                     m_PlayToolStripMenuItem1.Text = ShowMyFavoritePictures.Properties.Resources.Stop;
@@ -558,7 +558,7 @@ namespace ShowMyFavoritePictures
 		{
 			try
 			{
-				GetCommandHisToRegistry();
+				GetCommandHistoryFromRegistry();
 				if (!string.IsNullOrEmpty(m_XmlFile))
 				{
 					if (File.Exists(m_XmlFile))
@@ -589,7 +589,7 @@ namespace ShowMyFavoritePictures
 		{
 			// Only the XML path, the random flag and the interval are stored here. The list itself
 			// lives in the XML file.
-			SaveCommandHisToRegistry();
+			SaveCommandHistoryToRegistry();
 		}
 
 		/// <summary>
@@ -602,11 +602,10 @@ namespace ShowMyFavoritePictures
 		{
 		}
 
-		// ReSharper disable once InconsistentNaming
 		/// <summary>
 		/// Show Next Picture
 		/// </summary>
-		private void StartSHow()
+		private void ShowNextPicture()
 		{
 			try
 			{
@@ -617,7 +616,7 @@ namespace ShowMyFavoritePictures
 				{
 					var bitmap = (Bitmap) m_PictureBox.Image;
 					var dcol = m_PictureTable.Columns[0];
-					if (m_iSRandom == 1)
+					if (m_RandomPlay == 1)
 					{
 						// Random mode may pick the same row again on following ticks.
 						m_ShowIndex = m_random.Next(0,
@@ -681,7 +680,7 @@ namespace ShowMyFavoritePictures
 		private void Timer_Tick(object sender,
 		                        EventArgs e)
 		{
-			StartSHow();
+			ShowNextPicture();
 		}
 
 		private void VersionToolStripMenuItem_Click(object sender, EventArgs e)
@@ -751,7 +750,7 @@ namespace ShowMyFavoritePictures
 			// hidden, so clicking the picture is the way back.
 			this.FormBorderStyle = FormBorderStyle.None;
 			this.WindowState = FormWindowState.Maximized;
-			this.m_MmenuStrip.Visible = false;
+			this.m_MenuStrip.Visible = false;
 		}
 		// ReSharper disable once InconsistentNaming
 		private void PictureBox_Click(object sender, EventArgs e)
@@ -762,7 +761,7 @@ namespace ShowMyFavoritePictures
 		private void ClearHistoryToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			var software =
-				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_LOCAL_MACHINE_KEY,
+				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_SOFTWARE_KEY,
 				                                                true);
 			if (software == null)
 			{

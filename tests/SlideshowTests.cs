@@ -149,7 +149,7 @@ namespace ShowMyFavoritePictures.Tests
             // README), so the window is left unshown here and keeps its state itself.
             using (var form = new ShowMyFavoritePicturesForm())
             {
-                var menu = Ui.Field<MenuStrip>(form, "m_MmenuStrip");
+                var menu = Ui.Field<MenuStrip>(form, "m_MenuStrip");
                 var menuShown = typeof(Control).GetField("is_visible", BindingFlags.NonPublic | BindingFlags.Instance);
                 Ui.Click(form, "fullScreenToolStripMenuItem");
                 Assert.Equal(FormBorderStyle.None, form.FormBorderStyle);
