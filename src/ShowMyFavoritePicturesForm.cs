@@ -614,21 +614,19 @@ namespace ShowMyFavoritePictures
 				if (m_ShowIndex >= m_PictureTable.Rows.Count) m_ShowIndex = 0;
 				if (m_ShowIndex < m_PictureTable.Rows.Count)
 				{
-					var bitmap = (Bitmap) m_PictureBox.Image;
-					var dcol = m_PictureTable.Columns[0];
+					var bitmap = m_PictureBox.Image;
 					if (m_RandomPlay == 1)
 					{
 						// Random mode may pick the same row again on following ticks.
 						m_ShowIndex = m_random.Next(0,
 						                          m_PictureTable.Rows.Count);
 					}
-					var fileName = (string) m_PictureTable.Rows[m_ShowIndex][dcol];
+					var fileName = (string) m_PictureTable.Rows[m_ShowIndex][m_FileNameDataColumn];
 					// A file that no longer exists is skipped silently, but the index still
 					// advances.
 					if (File.Exists(fileName))
 					{
-						var b = GetRotate(fileName);
-						m_PictureBox.Image = b;
+						m_PictureBox.Image = GetRotate(fileName);
 						// The old image is disposed only after the new one is assigned, so the box
 						// never holds a disposed bitmap.
 						if (bitmap != null)
@@ -698,7 +696,7 @@ namespace ShowMyFavoritePictures
 		{
 			if (m_PictureBox.Image != null)
 			{
-				var oimage = (Bitmap) m_PictureBox.Image;
+				var oimage = m_PictureBox.Image;
 				// Makes a scaled copy, swaps it in, and then disposes the previous bitmap.
 				var image = new Bitmap(oimage, zoomWidth, zoomLines);
 				m_PictureBox.Image = image;
@@ -709,8 +707,7 @@ namespace ShowMyFavoritePictures
 		{
 			try
 			{
-				var sPath0 =Application.StartupPath;
-				var sPath1 = sPath0 + Path.DirectorySeparatorChar + "Properties" + Path.DirectorySeparatorChar;
+				var sPath = Application.StartupPath + Path.DirectorySeparatorChar + "Properties" + Path.DirectorySeparatorChar;
 				string sKey;
 				// Maps neutral and regional Japanese and Chinese LCIDs to "ja" or "zh". Every
 				// other culture gets the English help.
@@ -736,7 +733,7 @@ namespace ShowMyFavoritePictures
 				}
 				// Opens Properties\<key>Help.pdf beside the executable with the viewer associated
 				// with PDF. A missing file is reported by the catch below.
-				Process.Start(sPath1 + sKey +"Help.pdf");
+				Process.Start(sPath + sKey + "Help.pdf");
 			}
 			catch (Exception ex)
 			{
