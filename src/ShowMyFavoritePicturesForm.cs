@@ -112,11 +112,11 @@ namespace ShowMyFavoritePictures
 		/// <summary>
 		/// GetResizeImage
 		/// </summary>
-		/// <param name="grayScaleImage"></param>
+		/// <param name="sourceImage"></param>
 		/// <param name="ResizeWidth"></param>
 		/// <param name="ResizeHeight"></param>
 		/// <returns></returns>
-		public static Bitmap GetResizeImage(Bitmap grayScaleImage,
+		public static Bitmap GetResizeImage(Bitmap sourceImage,
 			int ResizeWidth,int ResizeHeight)
 		{
 			// Stretches the picture to exactly the given size without keeping its aspect ratio.
@@ -125,7 +125,7 @@ namespace ShowMyFavoritePictures
 			Graphics g = Graphics.FromImage(bmpOut);
 			g.InterpolationMode =
 				System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-			g.DrawImage(grayScaleImage,0,0,ResizeWidth,ResizeHeight);
+			g.DrawImage(sourceImage,0,0,ResizeWidth,ResizeHeight);
 			g.Dispose();
 			return bmpOut;
 		}

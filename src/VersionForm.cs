@@ -32,14 +32,14 @@ namespace ShowMyFavoritePictures
         #region 公共方法
 
         // ReSharper disable once InconsistentNaming
-        private void Form2_Load(object sender, EventArgs e)
+        private void VersionForm_Load(object sender, EventArgs e)
         {
             var productName = Application.ProductName;
             var version =  Application.ProductVersion;
-            var ass = Assembly.GetEntryAssembly();
+            var assembly = Assembly.GetEntryAssembly();
             var copyright ="";
             var objectAttrs =
-                ass.GetCustomAttributes(typeof(AssemblyCopyrightAttribute),
+                assembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute),
                                         false);
             if (objectAttrs != null && objectAttrs.Length > 0)
             {
@@ -59,11 +59,11 @@ namespace ShowMyFavoritePictures
         /// <summary>
         /// GetResizeImage
         /// </summary>
-        /// <param name="grayScaleImage"></param>
+        /// <param name="sourceImage"></param>
         /// <param name="ResizeWidth"></param>
         /// <param name="ResizeHeight"></param>
         /// <returns></returns>
-        public static Bitmap GetResizeImage(Bitmap grayScaleImage,
+        public static Bitmap GetResizeImage(Bitmap sourceImage,
             int ResizeWidth, int ResizeHeight)
         {
             // Stretches the picture to the given size without keeping its aspect ratio. The caller
@@ -72,7 +72,7 @@ namespace ShowMyFavoritePictures
             Graphics g = Graphics.FromImage(bmpOut);
             g.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            g.DrawImage(grayScaleImage, 0, 0, ResizeWidth, ResizeHeight);
+            g.DrawImage(sourceImage, 0, 0, ResizeWidth, ResizeHeight);
             g.Dispose();
             return bmpOut;
         }
@@ -227,7 +227,7 @@ namespace ShowMyFavoritePictures
             this.MaximizeBox = false;
             this.Name = "VersionForm";
             this.Text = "Version Information";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.VersionForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_PictureBox)).EndInit();
             this.panel2.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
