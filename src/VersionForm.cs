@@ -16,7 +16,7 @@ namespace ShowMyFavoritePictures
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Button m_OkButton;
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button m_WebButton;
         private System.Windows.Forms.Label m_CopyrightLabel;
         private System.Windows.Forms.Label m_VersionLabel;
         private System.Windows.Forms.Label m_ProductNameLabel;
@@ -95,7 +95,7 @@ namespace ShowMyFavoritePictures
         private void SeeWeb_Click(object sender, EventArgs e)
         {
             // The button's own text is passed to Internet Explorer as the address to open.
-            Process.Start("IExplore.exe", button1.Text);
+            Process.Start("IExplore.exe", m_WebButton.Text);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace ShowMyFavoritePictures
             this.panel2 = new System.Windows.Forms.Panel();
             this.m_OkButton = new System.Windows.Forms.Button();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
+            this.m_WebButton = new System.Windows.Forms.Button();
             this.m_CopyrightLabel = new System.Windows.Forms.Label();
             this.m_VersionLabel = new System.Windows.Forms.Label();
             this.m_ProductNameLabel = new System.Windows.Forms.Label();
@@ -165,7 +165,7 @@ namespace ShowMyFavoritePictures
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.button1);
+            this.panel1.Controls.Add(this.m_WebButton);
             this.panel1.Controls.Add(this.panel2);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(0, 82);
@@ -173,17 +173,17 @@ namespace ShowMyFavoritePictures
             this.panel1.Size = new System.Drawing.Size(500, 38);
             this.panel1.TabIndex = 14;
             // 
-            // button1
+            // m_WebButton
             // 
-            this.button1.AutoSize = true;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Location = new System.Drawing.Point(3, 10);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(349, 24);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "http://www.software-author.example/pictures/index.html";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.SeeWeb_Click);
+            this.m_WebButton.AutoSize = true;
+            this.m_WebButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.m_WebButton.Location = new System.Drawing.Point(3, 10);
+            this.m_WebButton.Name = "m_WebButton";
+            this.m_WebButton.Size = new System.Drawing.Size(349, 24);
+            this.m_WebButton.TabIndex = 1;
+            this.m_WebButton.Text = "http://www.software-author.example/pictures/index.html";
+            this.m_WebButton.UseVisualStyleBackColor = true;
+            this.m_WebButton.Click += new System.EventHandler(this.SeeWeb_Click);
             // 
             // m_CopyrightLabel
             // 
